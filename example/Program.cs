@@ -28,8 +28,8 @@ namespace Example
         ApplicationContextHelper.IncrementCounter("Greetings", 1);
         Console.WriteLine("Threads: " + ApplicationContextHelper.GetThreadCount() + ", Greetings: " + ApplicationContext.Instance.CounterContext.GetCounterValue("Greetings"));
 
-        Console.WriteLine(MessageGetter.GetMessage("Welcome"));
-        Console.WriteLine(MessageGetter.GetErrorMessage("DatabaseError"));
+        Console.WriteLine("Message: " + MessageGetter.GetMessage("Welcome"));
+        Console.WriteLine("Error message: " + MessageGetter.GetErrorMessage("DatabaseError"));
 
         Log log = new Log(DateTime.Now, Log.LogMsgTypes.Info, 1, "Example", ApplicationContextHelper.GetApplicationUser(), "Started");
         log.FileLog("Example");
