@@ -95,6 +95,7 @@ namespace MzCommon.Tests
 
       Assert.Throws<FileNotFoundException>(() => ApplicationContextHelper.ChangeApplicationLanguage("de-de"));
       Assert.Equal("es-es", ApplicationContextHelper.GetCurrentLanguageCode());
+      Assert.Equal("Hola", Context.InternationalizationContext.GetMessage("Hello"));
     }
 
     [Fact]
@@ -109,6 +110,12 @@ namespace MzCommon.Tests
       Assert.Equal(ThreadItem.ThreadContextStateTypes.Inconsistent, ApplicationContextHelper.GetThreadState("Unknown"));
       Assert.Equal(2, ApplicationContextHelper.GetThreadCount());
       Assert.True(ApplicationContextHelper.AreAllThreadsInState(ThreadItem.ThreadContextStateTypes.Running));
+
+      // Another thread adds and removes a thread while the states are read.
+      var other = new System.Threading.Thread(() => { for (int i = 0; i < 200000; i++) { ApplicationContextHelper.AddThread("Other", ThreadItem.ThreadContextStateTypes.Running); ApplicationContextHelper.RemoveThread("Other"); } });
+      other.Start();
+      while (other.IsAlive)
+        Assert.True(ApplicationContextHelper.AreAllThreadsInState(ThreadItem.ThreadContextStateTypes.Running));
 
       ApplicationContextHelper.SetThreadState("Reader", ThreadItem.ThreadContextStateTypes.Error);
       Assert.False(ApplicationContextHelper.AreAllThreadsInState(ThreadItem.ThreadContextStateTypes.Running));

@@ -23,7 +23,7 @@ namespace MzCommon.Tests
     static TestFiles()
     {
       Directory.CreateDirectory(Resources);
-      Write("en-us.message.mzresource", "// Hello;comment", "! Hello;comment", "/*", "Hello;block", "*/", "Hello ; Hello", "Two;a;b", "NoSeparator");
+      Write("en-us.message.mzresource", "// Hello;comment", "! Hello;comment", "/*", "Hello;block", "*/", "/* Hello;inline */", "Hello ; Hello", "Two;a;b", "NoSeparator");
       Write("en-us.errormessage.mzresource", "ExceptionThrown;An exception was thrown", "Failed;It failed");
       Write("es-es.message.mzresource", "Hello;Hola");
       Write("es-es.errormessage.mzresource", "ExceptionThrown;Se produjo una excepción");

@@ -53,18 +53,18 @@ namespace MzCommon.ApplicationContext
       string errorMessageFileName = fileNamePrefix + languageCode + "." + ERROR_MESSAGE_FILE + "." + RESOURCE_FILE_EXTENSION;
       string messageFileName = fileNamePrefix + languageCode + "." + MESSAGE_FILE + "." + RESOURCE_FILE_EXTENSION;
 
-      // clear dictionaries
+      // new dictionaries replace the current ones only when both files are handled
 
-      ErrorMessageDictionary.Clear();
-      MessageDictionary.Clear();
+      Dictionary<string, string> newErrorMessageDictionary = new Dictionary<string, string>();
+      Dictionary<string, string> newMessageDictionary = new Dictionary<string, string>();
 
       // if resource files exists, load them in our dictionaries
 
       if (File.Exists(errorMessageFileName))
       {
-        // The language code is updated only after both files are handled, so a throw keeps the
-        // previous code.
-        ErrorMessageDictionary = ProcessResourceFileToMessageDictionary(errorMessageFileName);
+        // The dictionaries and the language code are replaced only after both files are handled,
+        // so a throw keeps the previous language.
+        newErrorMessageDictionary = ProcessResourceFileToMessageDictionary(errorMessageFileName);
       }
       else
       {
@@ -75,13 +75,15 @@ namespace MzCommon.ApplicationContext
 
       if (File.Exists(messageFileName))
       {
-        MessageDictionary = ProcessResourceFileToMessageDictionary(messageFileName);
+        newMessageDictionary = ProcessResourceFileToMessageDictionary(messageFileName);
       }
       else
       {
         if (forceLoading) throw new FileNotFoundException(messageFileName);
       }
 
+      ErrorMessageDictionary = newErrorMessageDictionary;
+      MessageDictionary = newMessageDictionary;
       InternationalCode = languageCode;
     }
 
@@ -189,7 +191,12 @@ namespace MzCommon.ApplicationContext
           isComment = false;
 
         if (isComment)
+        {
+          // A comment line that ends with the closer, such as a one-line "/* ... */", ends the block.
+          if (cleanString.EndsWith(COMMENT_CLOSER_STRING))
+            isComment = false;
           continue;
+        }
 
         string[] split = cleanString.Split(DEFAULT_SEPARATOR);
 

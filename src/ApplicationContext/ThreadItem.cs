@@ -106,7 +106,10 @@ namespace MzCommon.ApplicationContext
 
     public bool AreAllThreadsInState(ThreadContextStateTypes state)
     {
-      return !(ThreadList.Any(record => record.Value != state));                                        
+      lock (ThreadList)
+      {
+        return !(ThreadList.Any(record => record.Value != state));
+      }
     }
   }
 }

@@ -69,10 +69,12 @@ namespace MzCommon.LogHandler
       if (s.Length <= 0)
         return;
 
-      StreamWriter sw = File.AppendText(applicationName + ".Log");
-      sw.WriteLine(s);
-      sw.Flush();
-      sw.Close();
+      using (StreamWriter sw = File.AppendText(applicationName + ".Log"))
+      {
+        sw.WriteLine(s);
+        sw.Flush();
+        sw.Close();
+      }
     }
 
     public override string ToString()

@@ -20,9 +20,9 @@ namespace MzCommon.PersistanceHandler
       string databaseUsername = ApplicationContext.ApplicationContext.Instance.ConfigContext.GetParameter("DatabaseUsername");
       string databasePassword = ApplicationContext.ApplicationContext.Instance.ConfigContext.GetParameter("DatabasePassword");
       string databaseSchema = ApplicationContext.ApplicationContext.Instance.ConfigContext.GetParameter("DatabaseSchema");
-      // Convert.ToInt32 returns 0 for a null (absent) DatabasePort and throws FormatException for
-      // non-numeric text, before the type is even checked.
-      int databasePort = Convert.ToInt32(ApplicationContext.ApplicationContext.Instance.ConfigContext.GetParameter("DatabasePort"));
+      // Only Oracle uses the port: Convert.ToInt32 returns 0 for a null (absent) DatabasePort and
+      // throws FormatException for non-numeric text.
+      int databasePort = databaseType == "Oracle" ? Convert.ToInt32(ApplicationContext.ApplicationContext.Instance.ConfigContext.GetParameter("DatabasePort")) : 0;
       string databaseSid = ApplicationContext.ApplicationContext.Instance.ConfigContext.GetParameter("DatabaseSid");
 
       Database db = null;
