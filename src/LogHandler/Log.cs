@@ -72,8 +72,6 @@ namespace MzCommon.LogHandler
       using (StreamWriter sw = File.AppendText(applicationName + ".Log"))
       {
         sw.WriteLine(s);
-        sw.Flush();
-        sw.Close();
       }
     }
 
