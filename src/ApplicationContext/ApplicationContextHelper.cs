@@ -136,7 +136,7 @@ namespace MzCommon.ApplicationContext
 
     /// <summary>
     /// Resource files must exist for the new code, otherwise FileNotFoundException is thrown and
-    /// both dictionaries are left cleared while the old code stays current.
+    /// the old code and its messages stay current.
     /// </summary>
     public static void ChangeApplicationLanguage(string languageCode)
     {
