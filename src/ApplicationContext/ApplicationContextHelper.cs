@@ -13,7 +13,7 @@ namespace MzCommon.ApplicationContext
     /// values are all read from it. Throws if the config file or the language resource files are
     /// missing while forceLoadingResourceFiles is true.
     /// </summary>
-    public static void Initializer(string ApplicationName, string ApplicationPath, int majorVesion, int minorVersion, int buildVersion, bool forceLoadingResourceFiles = true)
+    public static void Initializer(string ApplicationName, string ApplicationPath, int majorVersion, int minorVersion, int buildVersion, bool forceLoadingResourceFiles = true)
     {
       ApplicationContext.Instance.ConfigContext.LoadConfigurationFromFile(ApplicationName, ApplicationPath);
 
@@ -47,7 +47,7 @@ namespace MzCommon.ApplicationContext
       }
 
       // Version context
-      ApplicationContext.Instance.VersionContext.SetVersion(majorVesion, minorVersion, buildVersion);
+      ApplicationContext.Instance.VersionContext.SetVersion(majorVersion, minorVersion, buildVersion);
 
       // User context
       ApplicationContext.Instance.UserContext.SetUser(ApplicationContext.Instance.NameContext.GetName());
