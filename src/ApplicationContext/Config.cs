@@ -63,7 +63,7 @@ namespace MzCommon.ApplicationContext
       {
         // A parameter without a name attribute throws NullReferenceException; a duplicate name
         // throws ArgumentException, leaving ConfigurationLoaded false.
-        Parameters.Add(parameter.Attribute("name").Value, (string)parameter.Value);
+        Parameters.Add(parameter.Attribute("name").Value, parameter.Value);
       }
 
       ConfigurationLoaded = true;
@@ -77,7 +77,7 @@ namespace MzCommon.ApplicationContext
     /// <returns></returns>
     public string GetParameter(string parameterName)
     {
-      string value = string.Empty;
+      string value;
       Parameters.TryGetValue(parameterName, out value);
       return value;
     }

@@ -43,7 +43,7 @@ namespace MzCommon.PersistanceHandler
           db = DatabaseFactory.GetDatabaseObject(databaseType);
           break;
         default:
-          throw (new MzException("Database type not supported: " + databaseType.ToString()));
+          throw (new MzException("Database type not supported: " + databaseType));
       };
 
       // MySql and SqlServer connect with a schema and no port; Oracle uses the SID and port
