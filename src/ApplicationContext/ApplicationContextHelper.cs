@@ -33,7 +33,7 @@ namespace MzCommon.ApplicationContext
       // application name.
       ApplicationContext.Instance.NameContext.SetNameAndPath(ApplicationName, ApplicationPath);
 
-      // Enrollment language
+      // Language context
       string languageCode = ApplicationContext.Instance.ConfigContext.GetParameter("LanguageCode");
       // An absent or empty LanguageCode falls back to "en-us", which still requires that
       // language's resource files when loading is forced.
