@@ -53,7 +53,7 @@ namespace MzCommon.ApplicationContext
       string errorMessageFileName = fileNamePrefix + languageCode + "." + ERROR_MESSAGE_FILE + "." + RESOURCE_FILE_EXTENSION;
       string messageFileName = fileNamePrefix + languageCode + "." + MESSAGE_FILE + "." + RESOURCE_FILE_EXTENSION;
 
-      // new dictionaries replace the current ones only when both files are handled
+      // the files load into new dictionaries
 
       Dictionary<string, string> newErrorMessageDictionary = new Dictionary<string, string>();
       Dictionary<string, string> newMessageDictionary = new Dictionary<string, string>();
